@@ -300,6 +300,7 @@ namespace WindowsApplication1
         private void Button3_Click(object sender, System.EventArgs e)
         {
             PictureViewer1.PasteFromClipboard();
+            CheckUndo();
         }
 
         private void cboFormat_SelectedIndexChanged(object sender, System.EventArgs e)
