@@ -139,7 +139,8 @@ namespace AxPICTUREVIEWERLib
         void Edit(Bitmap b) { undo.Push(img); SetImage(b); }
         public void Undo() { if (undo.Count > 0) SetImage(undo.Pop()); }
 
-        void Turn(RotateFlipType type) { var b = new Bitmap(img); b.RotateFlip(type); Edit(b); }
+        // libgdiplus flips a copy made by new Bitmap(image) wrongly, and a clone rightly.
+        void Turn(RotateFlipType type) { var b = (Bitmap)img.Clone(); b.RotateFlip(type); Edit(b); }
         public void Rotate90() => Turn(RotateFlipType.Rotate90FlipNone);
         public void Rotate180() => Turn(RotateFlipType.Rotate180FlipNone);
         public void Rotate270() => Turn(RotateFlipType.Rotate270FlipNone);
