@@ -252,16 +252,22 @@ namespace AxPICTUREVIEWERLib
         });
 
         // libgdiplus can't write metafiles: these write a header, one record that stretches the
-        // picture as a 32-bit device-independent bitmap, and an end-of-file record.
+        // picture as a 24-bit device-independent bitmap, and an end-of-file record.
         byte[] Dib()
         {
-            int w = img.Width, h = img.Height;
+            int w = img.Width, h = img.Height, stride = (w * 3 + 3) & ~3;
             var m = new MemoryStream();
             var o = new BinaryWriter(m);
-            o.Write(40); o.Write(w); o.Write(h); o.Write((short)1); o.Write((short)32); o.Write(0); o.Write(w * h * 4); o.Write(0L); o.Write(0L);
+            o.Write(40); o.Write(w); o.Write(h); o.Write((short)1); o.Write((short)24); o.Write(0); o.Write(stride * h); o.Write(0L); o.Write(0L);
             for (int y = h - 1; y >= 0; y--)
+            {
                 for (int x = 0; x < w; x++)
-                    o.Write(img.GetPixel(x, y).ToArgb());
+                {
+                    Color c = img.GetPixel(x, y);
+                    o.Write(c.B); o.Write(c.G); o.Write(c.R);
+                }
+                o.Write(new byte[stride - w * 3]);
+            }
             return m.ToArray();
         }
 
@@ -272,9 +278,9 @@ namespace AxPICTUREVIEWERLib
             byte[] d = Dib();
             int w = img.Width, h = img.Height, size = 80 + d.Length;
             var o = new BinaryWriter(s);
-            // EMR_HEADER: bounds, frame in 0.01 mm at 96 dpi, signature, version, bytes, records,
+            // EMR_HEADER: bounds, frame in 0.01 mm at 96 dpi (both inclusive), signature, version, bytes, records,
             // handles, description and palette, then a 96 dpi reference device in pixels and mm.
-            Ints(o, 1, 88, 0, 0, w - 1, h - 1, 0, 0, w * 2540 / 96, h * 2540 / 96, 0x464D4520, 0x10000, 88 + size + 20, 3, 1, 0, 0, 0, 1920, 1080, 508, 286);
+            Ints(o, 1, 88, 0, 0, w - 1, h - 1, 0, 0, (w - 1) * 2540 / 96, (h - 1) * 2540 / 96, 0x464D4520, 0x10000, 88 + size + 20, 3, 1, 0, 0, 0, 1920, 1080, 508, 286);
             // EMR_STRETCHDIBITS: bounds, destination and source, where the DIB lies, DIB_RGB_COLORS, SRCCOPY, destination size.
             Ints(o, 81, size, 0, 0, w - 1, h - 1, 0, 0, 0, 0, w, h, 80, 40, 120, d.Length - 40, 0, 0xCC0020, w, h);
             o.Write(d);
