@@ -187,12 +187,18 @@ namespace AxPICTUREVIEWERLib
         }
 
         public void DrawText(short x, short y, string text) => Draw((g, f, b) => g.DrawString(text, f, b, x, y));
-        public void DrawOutlineText(int x, int y, string text) => Draw((g, f, b) => g.DrawPath(new Pen(b), TextPath(g, f, text, x, y)));
+        public void DrawOutlineText(int x, int y, string text) => Draw((g, f, b) =>
+        {
+            using (var p = TextPath(g, f, text, x, y)) using (var pen = new Pen(b)) g.DrawPath(pen, p);
+        });
         public void DrawFillOutlineText(int x, int y, string text, int color) => Draw((g, f, b) =>
         {
-            var p = TextPath(g, f, text, x, y);
-            g.FillPath(b, p);
-            g.DrawPath(new Pen(ColorTranslator.FromOle(color), 2), p);
+            using (var p = TextPath(g, f, text, x, y))
+            using (var pen = new Pen(ColorTranslator.FromOle(color), 2))
+            {
+                g.FillPath(b, p);
+                g.DrawPath(pen, p);
+            }
         });
         // The flag has no meaning that Form1 shows; it is accepted and ignored.
         public void DrawRotateText(short x, short y, string text, short angle, bool flag) => Draw((g, f, b) =>
@@ -204,11 +210,11 @@ namespace AxPICTUREVIEWERLib
         public void DrawShadowText(int x, int y, string text, int color) => Draw((g, f, b) =>
         {
             int d = Math.Max(2, TextSize / 8);
-            g.DrawString(text, f, new SolidBrush(ColorTranslator.FromOle(color)), x + d, y + d);
+            using (var shadow = new SolidBrush(ColorTranslator.FromOle(color))) g.DrawString(text, f, shadow, x + d, y + d);
             g.DrawString(text, f, b, x, y);
         });
         public void DrawWaterMarkText(int x, int y, string text) =>
-            Draw((g, f, b) => g.DrawString(text, f, new SolidBrush(Color.FromArgb(96, TextColor)), x, y));
+            Draw((g, f, b) => { using (var seeThrough = new SolidBrush(Color.FromArgb(96, TextColor))) g.DrawString(text, f, seeThrough, x, y); });
 
         void Write(string file, Action<Stream> write) { using (var s = File.Create(file)) write(s); }
         public void SaveAsBmp(string name) => Write(name + ".bmp", s => img.Save(s, ImageFormat.Bmp));

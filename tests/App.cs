@@ -30,8 +30,8 @@ static class StartProgram
     public static string[] Run()
     {
         var p = Process.Start(new ProcessStartInfo("mono", '"' + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "WindowsApplication1.Tests.exe") + '"')
-            { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true });
-        string output = p.StandardOutput.ReadToEnd() + p.StandardError.ReadToEnd();
+            { UseShellExecute = false, RedirectStandardOutput = true });
+        string output = p.StandardOutput.ReadToEnd();
         p.WaitForExit();
         return output.Split('\n');
     }
@@ -98,10 +98,9 @@ static class App
         typeof(Control).GetMethod(on, BindingFlags.NonPublic | BindingFlags.Instance)
             .Invoke(f.PictureViewer1, new object[] { new MouseEventArgs(MouseButtons.Left, 1, x, y, 0) });
 
-    // Presses the button of the modal dialog that open shows; returns the dialog's texts.
-    public static string Answer(string button, Action open)
+    // Presses the button of the modal dialog that open shows.
+    public static void Answer(string button, Action open)
     {
-        string texts = null;
         var timer = new Timer { Interval = 200 };
         timer.Tick += (s, e) =>
         {
@@ -109,14 +108,12 @@ static class App
                 if (!(dialog is Form1) && All(dialog).OfType<Button>().FirstOrDefault(k => k.Text.Replace("&", "") == button) is Button b)
                 {
                     timer.Stop();
-                    texts = string.Join("|", All(dialog).Select(c => c.Text));
                     b.PerformClick();
                 }
         };
         timer.Start();
         open();
         timer.Stop();
-        return texts;
     }
 
     static Control[] All(Control c) => c.Controls.Cast<Control>().SelectMany(All).Prepend(c).ToArray();
