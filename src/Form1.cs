@@ -45,12 +45,16 @@ namespace WindowsApplication1
 
             // The split is at the last dot, so a path with dots in folder names still divides at
             // the extension. For example, "C:\pics\cat.jpg" with format JPG becomes
-            // "C:\pics\cat_copy.jpg", and with format PNG it becomes "C:\pics\cat.png".
+            // "C:\pics\cat_copy.jpg", and with format PNG it becomes "C:\pics\cat.png". A name
+            // with no dot after its last folder separator has no extension: "C:\my.pics\cat"
+            // becomes "C:\my.pics\cat.png".
             Pos1 = Fil1.LastIndexOf(".");
+            if (Pos1 <= Fil1.LastIndexOfAny(new char[] { '\\', '/' }))
+                Pos1 = Len1;
 
             string str1A = Fil1.Substring(0, Pos1);
 
-            Fil1 = Fil1.Substring(Pos1 + 1);
+            Fil1 = Pos1 < Len1 ? Fil1.Substring(Pos1 + 1) : "";
 
             // The comparison ignores case, so "photo.JPG" with format JPG counts as the same
             // format. The "_copy" suffix keeps the save from landing on the source file name.
@@ -319,8 +323,11 @@ namespace WindowsApplication1
         private void cmdSave_Click(object sender, System.EventArgs e)
         {
             // Text2 holds the full output name built by SetOutFileName. The extension after the
-            // last dot is removed, and only the body name is passed to the SaveAs methods.
+            // last dot is removed, and only the body name is passed to the SaveAs methods. A name
+            // with no dot after its last folder separator is passed whole.
             var LastDot = Text2.Text.LastIndexOf(".");
+            if (LastDot <= Text2.Text.LastIndexOfAny(new char[] { '\\', '/' }))
+                LastDot = Text2.Text.Length;
             var TBodyName = Text2.Text.Substring(0, LastDot);
 
             string _format = cboFormat.Text;

@@ -31,6 +31,10 @@ public class SavingTests
             if (i is Bitmap b && format != "JPG")
                 Assert.True(b.GetPixel(19, 0).R > 200 && b.GetPixel(19, 0).G < 60);
         }
+        string dotted = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "my.pics")).FullName;
+        f.Text2.Text = Path.Combine(dotted, "picture");
+        App.Answer("OK", f.cmdSave.PerformClick);
+        Assert.True(File.Exists(f.Text2.Text + ".bmp"));
     }
 
     [Fact]

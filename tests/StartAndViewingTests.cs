@@ -27,6 +27,12 @@ public class StartTests
         Assert.Equal(@"C:\my.pics\photo.png", f.Text2.Text);
         f.cboFormat.SelectedItem = "JPG";
         Assert.Equal(@"C:\my.pics\photo_copy.jpg", f.Text2.Text);
+        f.Text1.Text = @"C:\my.pics\photo";
+        f.cboFormat.SelectedItem = "PNG";
+        Assert.Equal(@"C:\my.pics\photo.png", f.Text2.Text);
+        f.Text1.Text = "photo";
+        f.cboFormat.SelectedItem = "GIF";
+        Assert.Equal("photo.gif", f.Text2.Text);
     }
 
     [Fact]
