@@ -14,9 +14,7 @@ namespace WindowsApplication1
         public void CheckUndo()
         {
             // GetUndo gives the state that decides whether the Undo button is enabled.
-            var NoUndo = PictureViewer1.GetUndo();
-
-            if (NoUndo == 0)
+            if (PictureViewer1.GetUndo() == 0)
                 cmdUndo.Enabled = false;
             else
             {
@@ -30,15 +28,15 @@ namespace WindowsApplication1
         /// </summary>
         public void SetOutFileName()
         {
-            string Fil1;
-            int Len1, Pos1;
+            string FileName;
+            int NameLength, DotPos;
 
 
-            Fil1 = Text1.Text;
-            Len1 = Fil1.Length;
+            FileName = Text1.Text;
+            NameLength = FileName.Length;
 
             // Names shorter than two characters leave Text2 as it was.
-            if (Len1 < 2)
+            if (NameLength < 2)
             {
                 return;
             }
@@ -48,21 +46,21 @@ namespace WindowsApplication1
             // "C:\pics\cat_copy.jpg", and with format PNG it becomes "C:\pics\cat.png". A name
             // with no dot after its last folder separator has no extension: "C:\my.pics\cat"
             // becomes "C:\my.pics\cat.png".
-            Pos1 = Fil1.LastIndexOf(".");
-            if (Pos1 <= Fil1.LastIndexOfAny(new char[] { '\\', '/' }))
-                Pos1 = Len1;
+            DotPos = FileName.LastIndexOf(".");
+            if (DotPos <= FileName.LastIndexOfAny(new char[] { '\\', '/' }))
+                DotPos = NameLength;
 
-            string str1A = Fil1.Substring(0, Pos1);
+            string BodyName = FileName.Substring(0, DotPos);
 
-            Fil1 = Pos1 < Len1 ? Fil1.Substring(Pos1 + 1) : "";
+            string Extension = DotPos < NameLength ? FileName.Substring(DotPos + 1) : "";
 
             // The comparison ignores case, so "photo.JPG" with format JPG counts as the same
             // format. The "_copy" suffix keeps the save from landing on the source file name.
-            if (Fil1.ToLower() == cboFormat.Text.ToLower())
-                Text2.Text = str1A + "_copy." + cboFormat.Text.ToLower();
+            if (Extension.ToLower() == cboFormat.Text.ToLower())
+                Text2.Text = BodyName + "_copy." + cboFormat.Text.ToLower();
             else
             {
-                Text2.Text = str1A + "." + cboFormat.Text.ToLower();
+                Text2.Text = BodyName + "." + cboFormat.Text.ToLower();
             }
         }
 
@@ -328,27 +326,27 @@ namespace WindowsApplication1
             var LastDot = Text2.Text.LastIndexOf(".");
             if (LastDot <= Text2.Text.LastIndexOfAny(new char[] { '\\', '/' }))
                 LastDot = Text2.Text.Length;
-            var TBodyName = Text2.Text.Substring(0, LastDot);
+            var BodyName = Text2.Text.Substring(0, LastDot);
 
-            string _format = cboFormat.Text;
+            string Format = cboFormat.Text;
             // The format names compared here must match the uppercase items added to cboFormat in
             // Form1_Load exactly, since cboFormat.Text is compared as it stands. A format with no
             // branch here saves nothing, yet still shows the completion message.
-            if (_format == "BMP")
-                PictureViewer1.SaveAsBmp(TBodyName);
-            else if (_format == "EMF")
-                PictureViewer1.SaveAsEmf(TBodyName);
-            else if (_format == "GIF")
-                PictureViewer1.SaveAsGif(TBodyName);
-            else if (_format == "JPG")
+            if (Format == "BMP")
+                PictureViewer1.SaveAsBmp(BodyName);
+            else if (Format == "EMF")
+                PictureViewer1.SaveAsEmf(BodyName);
+            else if (Format == "GIF")
+                PictureViewer1.SaveAsGif(BodyName);
+            else if (Format == "JPG")
             {
                 // The JPG quality is assigned before SaveAsJpg so that this save uses it.
                 PictureViewer1.JpgQuality = Convert.ToInt32(txtJPGQuality.Text);
-                PictureViewer1.SaveAsJpg(TBodyName);
+                PictureViewer1.SaveAsJpg(BodyName);
             }
-            else if (_format == "PNG")
-                PictureViewer1.SaveAsPng(TBodyName);
-            else if (_format == "TIFF")
+            else if (Format == "PNG")
+                PictureViewer1.SaveAsPng(BodyName);
+            else if (Format == "TIFF")
             {
                 // The checks run in order, so if several options are checked, the last one wins.
                 // If none is checked, the control keeps its earlier compression setting.
@@ -363,10 +361,10 @@ namespace WindowsApplication1
                 if (Option5.Checked)
                     PictureViewer1.TiffCompression = PICTUREVIEWERLib.TiffCompression.TiffCompressionRle;
 
-                PictureViewer1.SaveAsTif(TBodyName);
+                PictureViewer1.SaveAsTif(BodyName);
             }
-            else if (_format == "WMF")
-                PictureViewer1.SaveAsWmf(TBodyName);
+            else if (Format == "WMF")
+                PictureViewer1.SaveAsWmf(BodyName);
 
 
             Microsoft.VisualBasic.Interaction.MsgBox("Save " + Text2.Text + " is completed!", Microsoft.VisualBasic.MsgBoxStyle.OkOnly, null);
@@ -525,11 +523,9 @@ namespace WindowsApplication1
     
         private void cmdSelectPrinter_Click(object sender, System.EventArgs e)
         {
-            string Fil1 = txtPrinterName.Text;
-
             // Nothing is printed when the printer name is empty. The server name is passed on even
             // when it is empty.
-            if (Fil1.Length == 0)
+            if (txtPrinterName.Text.Length == 0)
             {
                 return;
             }
@@ -539,9 +535,7 @@ namespace WindowsApplication1
 
         private void cmdSelectPrinterBySize_Click(object sender, System.EventArgs e)
         {
-            string Fil1 = txtPrinterName.Text;
-
-            if (Fil1.Length == 0)
+            if (txtPrinterName.Text.Length == 0)
             {
                 return;
             }
