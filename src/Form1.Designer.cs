@@ -9,15 +9,15 @@ namespace WindowsApplication1
         internal AxPICTUREVIEWERLib.AxPictureViewer PictureViewer1;
         internal Button cmdBrowse, cmdZoomIn, cmdZoomOut, cmdZoomToFit, cmdZoomByWidth, cmdZoomByHeight, cmdFitToWindow,
             cmdRotate90, cmdRotate180, cmdRotate270, cmdHFlip, cmdVFlip, cmdRotateByAngle, cmdUndo, cmdResize, cmdCrop,
-            cmdOriginal, Button2, Button3, cmdSave, cmdBorderColor, cmdForeColor, cmdBackColor, cmdTextColor, cmdDrawText,
+            cmdOriginal, cmdCopy, cmdPaste, cmdSave, cmdBorderColor, cmdForeColor, cmdBackColor, cmdTextColor, cmdDrawText,
             cmdPrint, cmdDefaultPrinter, cmdPrintBySize, cmdDefaultPrinterBySize, cmdSelectPrinter, cmdSelectPrinterBySize;
-        internal TextBox Text1, Text2, txtWidth, txtHeight, txtCurWidth, txtCurHeight, txtHResolution, txtVResolution,
+        internal TextBox txtInputFile, txtOutputFile, txtWidth, txtHeight, txtCurWidth, txtCurHeight, txtHResolution, txtVResolution,
             txtAngle, txtJPGQuality, txtCropLeft, txtCropTop, txtCropWidth, txtCropHeight, txtFontSize, txtDrawPosX,
             txtDrawPosY, txtDrawText, txtDrawText2, txtTextAngle, txtBorderWidth, txtPrinterName, txtServerName,
             txtMousePosX, txtMousePosY, txtPixelColor, txtR, txtG, txtB;
         internal ComboBox cboFormat, cboAlign, cboBackStyle, cboFont, cboDrawStyle;
         internal CheckBox chkShowBorder, chkBold, chkItalic;
-        internal RadioButton Option1, Option2, Option3, Option4, Option5;
+        internal RadioButton optTiffNone, optTiffCcitt3, optTiffCcitt4, optTiffLzw, optTiffRle;
         internal OpenFileDialog OpenFileDialog1 = new OpenFileDialog();
         internal ColorDialog ColorDialog1 = new ColorDialog();
         FlowLayoutPanel panel;
@@ -39,13 +39,13 @@ namespace WindowsApplication1
             Controls.Add(panel);
             Load += Form1_Load;
 
-            Text1 = T("Input file", "", 420); cmdBrowse = B("Browse...", cmdBrowse_Click); Row();
-            Text2 = T("Output file", "", 420); Row();
+            txtInputFile = T("Input file", "", 420); cmdBrowse = B("Browse...", cmdBrowse_Click); Row();
+            txtOutputFile = T("Output file", "", 420); Row();
             cboFormat = C("Format", 70, cboFormat_SelectedIndexChanged); txtJPGQuality = T("JPG quality", "75");
             cmdSave = B("Save", cmdSave_Click); Row();
             L("TIFF compression");
-            Option1 = R("None"); Option2 = R("CCITT3"); Option3 = R("CCITT4"); Option4 = R("LZW"); Option5 = R("RLE"); Row();
-            Option1.Checked = true;
+            optTiffNone = R("None"); optTiffCcitt3 = R("CCITT3"); optTiffCcitt4 = R("CCITT4"); optTiffLzw = R("LZW"); optTiffRle = R("RLE"); Row();
+            optTiffNone.Checked = true;
             txtWidth = T("Size", ""); txtHeight = T("x", ""); txtCurWidth = T("Current size", ""); txtCurHeight = T("x", "");
             txtHResolution = T("DPI", ""); txtVResolution = T("x", ""); Row();
             cmdZoomIn = B("Zoom In", cmdZoomIn_Click); cmdZoomOut = B("Zoom Out", cmdZoomOut_Click);
@@ -58,7 +58,7 @@ namespace WindowsApplication1
             txtCropLeft = T("Crop left", "10"); txtCropTop = T("top", "10"); txtCropWidth = T("width", "100");
             txtCropHeight = T("height", "100"); cmdCrop = B("Crop", cmdCrop_Click); Row();
             cmdUndo = B("Undo", cmdUndo_Click); cmdUndo.Enabled = false; cmdOriginal = B("Original", cmdOriginal_Click);
-            Button2 = B("Copy to Clipboard", Button2_Click); Button3 = B("Paste from Clipboard", Button3_Click); Row();
+            cmdCopy = B("Copy to Clipboard", cmdCopy_Click); cmdPaste = B("Paste from Clipboard", cmdPaste_Click); Row();
             cboAlign = C("Align", 120, cboAlign_SelectedIndexChanged); cboBackStyle = C("Back style", 200, cboBackStyle_SelectedIndexChanged); Row();
             chkShowBorder = K("Show border"); chkShowBorder.CheckedChanged += chkShowBorder_CheckedChanged;
             txtBorderWidth = T("Border width", "2"); txtBorderWidth.Validated += txtBorderWidth_Validated; Row();

@@ -23,7 +23,7 @@ namespace WindowsApplication1
         }
 
         /// <summary>
-        /// Builds the output file name in Text2 from the input path in Text1 and the format chosen
+        /// Builds the output file name in txtOutputFile from the input path in txtInputFile and the format chosen
         /// in cboFormat. The new extension is always lowercase.
         /// </summary>
         public void SetOutFileName()
@@ -32,10 +32,10 @@ namespace WindowsApplication1
             int NameLength, DotPos;
 
 
-            FileName = Text1.Text;
+            FileName = txtInputFile.Text;
             NameLength = FileName.Length;
 
-            // Names shorter than two characters leave Text2 as it was.
+            // Names shorter than two characters leave txtOutputFile as it was.
             if (NameLength < 2)
             {
                 return;
@@ -57,10 +57,10 @@ namespace WindowsApplication1
             // The comparison ignores case, so "photo.JPG" with format JPG counts as the same
             // format. The "_copy" suffix keeps the save from landing on the source file name.
             if (Extension.ToLower() == cboFormat.Text.ToLower())
-                Text2.Text = BodyName + "_copy." + cboFormat.Text.ToLower();
+                txtOutputFile.Text = BodyName + "_copy." + cboFormat.Text.ToLower();
             else
             {
-                Text2.Text = BodyName + "." + cboFormat.Text.ToLower();
+                txtOutputFile.Text = BodyName + "." + cboFormat.Text.ToLower();
             }
         }
 
@@ -160,12 +160,12 @@ namespace WindowsApplication1
             // Index 1 makes "Normal Text" the default draw style.
             cboDrawStyle.SelectedIndex = 1;
 
-            // The start image is cat.jpg in the folder the program runs from. Text1 is assigned
+            // The start image is cat.jpg in the folder the program runs from. txtInputFile is assigned
             // before SetOutFileName runs, because that method reads it.
-            Text1.Text = System.Windows.Forms.Application.StartupPath + "\\cat.jpg";
+            txtInputFile.Text = System.Windows.Forms.Application.StartupPath + "\\cat.jpg";
             // The size and resolution boxes are filled only after LoadImage, so they show the
             // loaded image.
-            PictureViewer1.LoadImage(Text1.Text);
+            PictureViewer1.LoadImage(txtInputFile.Text);
 
             // txtWidth and txtHeight come from GetWidth and GetHeight, while txtCurWidth and
             // txtCurHeight come from the current image size. Zoom, crop and undo refresh only the
@@ -194,17 +194,17 @@ namespace WindowsApplication1
 
             if (OpenFileDialog1.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
-                // An empty file name ends the handler before Text1 or the output name is changed.
+                // An empty file name ends the handler before txtInputFile or the output name is changed.
                 if (Microsoft.VisualBasic.Strings.Len(OpenFileDialog1.FileName) == 0)
                 {
                     return;
                 }
 
-                Text1.Text = OpenFileDialog1.FileName;
-                // The output name is rebuilt before loading, so Text2 follows the newly chosen
+                txtInputFile.Text = OpenFileDialog1.FileName;
+                // The output name is rebuilt before loading, so txtOutputFile follows the newly chosen
                 // file.
                 SetOutFileName();
-                PictureViewer1.LoadImage(Text1.Text);
+                PictureViewer1.LoadImage(txtInputFile.Text);
 
                 txtWidth.Text = PictureViewer1.GetWidth().ToString();
                 txtHeight.Text = PictureViewer1.GetHeight().ToString();
@@ -294,12 +294,12 @@ namespace WindowsApplication1
             CheckUndo();
         }
 
-        private void Button2_Click(object sender, System.EventArgs e)
+        private void cmdCopy_Click(object sender, System.EventArgs e)
         {
             PictureViewer1.CopyToClipboard();
         }
 
-        private void Button3_Click(object sender, System.EventArgs e)
+        private void cmdPaste_Click(object sender, System.EventArgs e)
         {
             PictureViewer1.PasteFromClipboard();
             CheckUndo();
@@ -320,13 +320,13 @@ namespace WindowsApplication1
 
         private void cmdSave_Click(object sender, System.EventArgs e)
         {
-            // Text2 holds the full output name built by SetOutFileName. The extension after the
+            // txtOutputFile holds the full output name built by SetOutFileName. The extension after the
             // last dot is removed, and only the body name is passed to the SaveAs methods. A name
             // with no dot after its last folder separator is passed whole.
-            var LastDot = Text2.Text.LastIndexOf(".");
-            if (LastDot <= Text2.Text.LastIndexOfAny(new char[] { '\\', '/' }))
-                LastDot = Text2.Text.Length;
-            var BodyName = Text2.Text.Substring(0, LastDot);
+            var LastDot = txtOutputFile.Text.LastIndexOf(".");
+            if (LastDot <= txtOutputFile.Text.LastIndexOfAny(new char[] { '\\', '/' }))
+                LastDot = txtOutputFile.Text.Length;
+            var BodyName = txtOutputFile.Text.Substring(0, LastDot);
 
             string Format = cboFormat.Text;
             // The format names compared here must match the uppercase items added to cboFormat in
@@ -350,15 +350,15 @@ namespace WindowsApplication1
             {
                 // The checks run in order, so if several options are checked, the last one wins.
                 // If none is checked, the control keeps its earlier compression setting.
-                if (Option1.Checked)
+                if (optTiffNone.Checked)
                     PictureViewer1.TiffCompression = PICTUREVIEWERLib.TiffCompression.TiffCompressionNopt;
-                if (Option2.Checked)
+                if (optTiffCcitt3.Checked)
                     PictureViewer1.TiffCompression = PICTUREVIEWERLib.TiffCompression.TiffCompressionCcitt3;
-                if (Option3.Checked)
+                if (optTiffCcitt4.Checked)
                     PictureViewer1.TiffCompression = PICTUREVIEWERLib.TiffCompression.TiffCompressionCcitt4;
-                if (Option4.Checked)
+                if (optTiffLzw.Checked)
                     PictureViewer1.TiffCompression = PICTUREVIEWERLib.TiffCompression.TiffCompressionLzw;
-                if (Option5.Checked)
+                if (optTiffRle.Checked)
                     PictureViewer1.TiffCompression = PICTUREVIEWERLib.TiffCompression.TiffCompressionRle;
 
                 PictureViewer1.SaveAsTif(BodyName);
@@ -367,7 +367,7 @@ namespace WindowsApplication1
                 PictureViewer1.SaveAsWmf(BodyName);
 
 
-            Microsoft.VisualBasic.Interaction.MsgBox("Save " + Text2.Text + " is completed!", Microsoft.VisualBasic.MsgBoxStyle.OkOnly, null);
+            Microsoft.VisualBasic.Interaction.MsgBox("Save " + txtOutputFile.Text + " is completed!", Microsoft.VisualBasic.MsgBoxStyle.OkOnly, null);
         }
 
         private void cboAlign_SelectedIndexChanged(object sender, System.EventArgs e)
@@ -402,8 +402,8 @@ namespace WindowsApplication1
 
         private void cmdOriginal_Click(object sender, System.EventArgs e)
         {
-            // Reloading the file from Text1 restores the image as it was first loaded.
-            PictureViewer1.LoadImage(Text1.Text);
+            // Reloading the file from txtInputFile restores the image as it was first loaded.
+            PictureViewer1.LoadImage(txtInputFile.Text);
 
             txtWidth.Text = PictureViewer1.GetWidth().ToString();
             txtHeight.Text = PictureViewer1.GetHeight().ToString();

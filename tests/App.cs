@@ -21,7 +21,7 @@ static class StartProgram
         var f = new Form1();
         f.Show();
         Application.DoEvents();
-        foreach (var t in new[] { f.Text1, f.Text2, f.txtWidth, f.txtHeight, f.txtCurWidth, f.txtCurHeight, f.txtHResolution, f.txtVResolution })
+        foreach (var t in new[] { f.txtInputFile, f.txtOutputFile, f.txtWidth, f.txtHeight, f.txtCurWidth, f.txtCurHeight, f.txtHResolution, f.txtVResolution })
             Console.WriteLine(t.Text);
         Console.WriteLine(string.Join(" ", new[] { f.cboFormat, f.cboAlign, f.cboBackStyle, f.cboDrawStyle }.Select(c => c.Items.Count + " " + c.Text)));
         Console.WriteLine(string.Join("|", f.cboFont.Items.Cast<string>()));
@@ -53,11 +53,11 @@ static class App
         return f;
     }
 
-    // Original loads the file named in Text1.
+    // Original loads the file named in txtInputFile.
     public static Form1 Start(Bitmap picture)
     {
         var f = Start();
-        f.Text1.Text = Save(picture);
+        f.txtInputFile.Text = Save(picture);
         f.cmdOriginal.PerformClick();
         return f;
     }

@@ -11,7 +11,7 @@ public class SavingTests
     {
         f.cboFormat.SelectedItem = format;
         App.Answer("OK", f.cmdSave.PerformClick);
-        return f.Text2.Text;
+        return f.txtOutputFile.Text;
     }
 
     [Fact]
@@ -32,9 +32,9 @@ public class SavingTests
                 Assert.True(b.GetPixel(19, 0).R > 200 && b.GetPixel(19, 0).G < 60);
         }
         string dotted = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "my.pics")).FullName;
-        f.Text2.Text = Path.Combine(dotted, "picture");
+        f.txtOutputFile.Text = Path.Combine(dotted, "picture");
         App.Answer("OK", f.cmdSave.PerformClick);
-        Assert.True(File.Exists(f.Text2.Text + ".bmp"));
+        Assert.True(File.Exists(f.txtOutputFile.Text + ".bmp"));
     }
 
     [Fact]
@@ -47,7 +47,7 @@ public class SavingTests
             for (int y = 40; y < 56; y++)
                 p.SetPixel(x, y, Color.FromArgb(random.Next(180, 256), random.Next(180, 256), random.Next(180, 256)));
         using var f = App.Start(p);
-        var options = new[] { f.Option1, f.Option2, f.Option3, f.Option4, f.Option5 };
+        var options = new[] { f.optTiffNone, f.optTiffCcitt3, f.optTiffCcitt4, f.optTiffLzw, f.optTiffRle };
         var sizes = options.Select(option =>
         {
             option.Checked = true;
@@ -55,7 +55,7 @@ public class SavingTests
             using var s = File.OpenRead(file);
             using var b = new Bitmap(s);
             bool blackAndWhite = b.GetPixel(10, 10).ToArgb() == Color.Black.ToArgb() && b.GetPixel(50, 10).ToArgb() == Color.White.ToArgb();
-            Assert.Equal(option == f.Option2 || option == f.Option3 || option == f.Option5, blackAndWhite);
+            Assert.Equal(option == f.optTiffCcitt3 || option == f.optTiffCcitt4 || option == f.optTiffRle, blackAndWhite);
             return new FileInfo(file).Length;
         }).ToArray();
         Assert.True(sizes[3] < sizes[0] / 4);
@@ -70,11 +70,11 @@ public class SavingTests
     public void PasteBringsBackTheCopiedPictureAsAnUndoStep()
     {
         using var f = App.Start(App.Picture(4, 2, Color.White, (0, 0)));
-        f.Button2.PerformClick();
-        f.Button3.PerformClick();
+        f.cmdCopy.PerformClick();
+        f.cmdPaste.PerformClick();
         Assert.True(f.cmdUndo.Enabled);
         f.cmdRotate90.PerformClick();
-        f.Button3.PerformClick();
+        f.cmdPaste.PerformClick();
         App.AssertPicture(f, 4, 2, 0, 0);
         f.cmdUndo.PerformClick();
         App.AssertPicture(f, 2, 4, 1, 0);

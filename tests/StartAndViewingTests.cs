@@ -22,17 +22,17 @@ public class StartTests
     public void OutputNameFollowsFormat()
     {
         using var f = App.Start();
-        f.Text1.Text = @"C:\my.pics\photo.JPG";
+        f.txtInputFile.Text = @"C:\my.pics\photo.JPG";
         f.cboFormat.SelectedItem = "PNG";
-        Assert.Equal(@"C:\my.pics\photo.png", f.Text2.Text);
+        Assert.Equal(@"C:\my.pics\photo.png", f.txtOutputFile.Text);
         f.cboFormat.SelectedItem = "JPG";
-        Assert.Equal(@"C:\my.pics\photo_copy.jpg", f.Text2.Text);
-        f.Text1.Text = @"C:\my.pics\photo";
+        Assert.Equal(@"C:\my.pics\photo_copy.jpg", f.txtOutputFile.Text);
+        f.txtInputFile.Text = @"C:\my.pics\photo";
         f.cboFormat.SelectedItem = "PNG";
-        Assert.Equal(@"C:\my.pics\photo.png", f.Text2.Text);
-        f.Text1.Text = "photo";
+        Assert.Equal(@"C:\my.pics\photo.png", f.txtOutputFile.Text);
+        f.txtInputFile.Text = "photo";
         f.cboFormat.SelectedItem = "GIF";
-        Assert.Equal("photo.gif", f.Text2.Text);
+        Assert.Equal("photo.gif", f.txtOutputFile.Text);
     }
 
     [Fact]
@@ -42,8 +42,8 @@ public class StartTests
         string file = App.Save(App.Picture(40, 30, Color.Blue));
         f.OpenFileDialog1.FileName = file;
         App.Answer("Open", f.cmdBrowse.PerformClick);
-        Assert.Equal(file, f.Text1.Text);
-        Assert.Equal(Path.ChangeExtension(file, ".bmp"), f.Text2.Text);
+        Assert.Equal(file, f.txtInputFile.Text);
+        Assert.Equal(Path.ChangeExtension(file, ".bmp"), f.txtOutputFile.Text);
         Assert.Equal(new[] { "40", "30", "40", "30" }, new[] { f.txtWidth, f.txtHeight, f.txtCurWidth, f.txtCurHeight }.Select(t => t.Text));
     }
 }
