@@ -39,41 +39,43 @@ namespace WindowsApplication1
             Controls.Add(panel);
             Load += Form1_Load;
 
-            txtInputFile = T("Input file", "", 420); cmdBrowse = B("Browse...", cmdBrowse_Click); Row();
-            txtOutputFile = T("Output file", "", 420); Row();
-            cboFormat = C("Format", 70, cboFormat_SelectedIndexChanged); txtJPGQuality = T("JPG quality", "75");
-            cmdSave = B("Save", cmdSave_Click); Row();
-            L("TIFF compression");
-            optTiffNone = R("None"); optTiffCcitt3 = R("CCITT3"); optTiffCcitt4 = R("CCITT4"); optTiffLzw = R("LZW"); optTiffRle = R("RLE"); Row();
+            txtInputFile = AddTextBox("Input file", "", 420); cmdBrowse = AddButton("Browse...", cmdBrowse_Click); EndRow();
+            txtOutputFile = AddTextBox("Output file", "", 420); EndRow();
+            cboFormat = AddComboBox("Format", 70, cboFormat_SelectedIndexChanged); txtJPGQuality = AddTextBox("JPG quality", "75");
+            cmdSave = AddButton("Save", cmdSave_Click); EndRow();
+            AddLabel("TIFF compression");
+            optTiffNone = AddRadioButton("None"); optTiffCcitt3 = AddRadioButton("CCITT3"); optTiffCcitt4 = AddRadioButton("CCITT4");
+            optTiffLzw = AddRadioButton("LZW"); optTiffRle = AddRadioButton("RLE"); EndRow();
             optTiffNone.Checked = true;
-            txtWidth = T("Size", ""); txtHeight = T("x", ""); txtCurWidth = T("Current size", ""); txtCurHeight = T("x", "");
-            txtHResolution = T("DPI", ""); txtVResolution = T("x", ""); Row();
-            cmdZoomIn = B("Zoom In", cmdZoomIn_Click); cmdZoomOut = B("Zoom Out", cmdZoomOut_Click);
-            cmdZoomToFit = B("Zoom to Fit", cmdZoomToFit_Click); cmdZoomByWidth = B("Fit Width", cmdZoomByWidth_Click);
-            cmdZoomByHeight = B("Fit Height", cmdZoomByHeight_Click); cmdFitToWindow = B("Fit to Window", cmdFitToWindow_Click); Row();
-            cmdRotate90 = B("Rotate 90", cmdRotate90_Click); cmdRotate180 = B("Rotate 180", cmdRotate180_Click);
-            cmdRotate270 = B("Rotate 270", cmdRotate270_Click); cmdHFlip = B("Flip H", cmdHFlip_Click); cmdVFlip = B("Flip V", cmdVFlip_Click); Row();
-            txtAngle = T("Angle", "45"); cmdRotateByAngle = B("Rotate by Angle", cmdRotateByAngle_Click);
-            cmdResize = B("Resize to Current Size", cmdResize_Click); Row();
-            txtCropLeft = T("Crop left", "10"); txtCropTop = T("top", "10"); txtCropWidth = T("width", "100");
-            txtCropHeight = T("height", "100"); cmdCrop = B("Crop", cmdCrop_Click); Row();
-            cmdUndo = B("Undo", cmdUndo_Click); cmdUndo.Enabled = false; cmdOriginal = B("Original", cmdOriginal_Click);
-            cmdCopy = B("Copy to Clipboard", cmdCopy_Click); cmdPaste = B("Paste from Clipboard", cmdPaste_Click); Row();
-            cboAlign = C("Align", 120, cboAlign_SelectedIndexChanged); cboBackStyle = C("Back style", 200, cboBackStyle_SelectedIndexChanged); Row();
-            chkShowBorder = K("Show border"); chkShowBorder.CheckedChanged += chkShowBorder_CheckedChanged;
-            txtBorderWidth = T("Border width", "2"); txtBorderWidth.Validated += txtBorderWidth_Validated; Row();
-            cmdBorderColor = B("Border Color...", cmdBorderColor_Click); cmdForeColor = B("Fore Color...", cmdForeColor_Click);
-            cmdBackColor = B("Back Color...", cmdBackColor_Click); Row();
-            cboFont = C("Font", 180, null); txtFontSize = T("Size", "24"); chkBold = K("Bold"); chkItalic = K("Italic");
-            cmdTextColor = B("Text Color...", cmdTextColor_Click); Row();
-            cboDrawStyle = C("Style", 130, null); txtDrawPosX = T("X", "10"); txtDrawPosY = T("Y", "10"); txtTextAngle = T("Text angle", "30"); Row();
-            txtDrawText = T("Text", "Hello", 150); txtDrawText2 = T("Line 2", "World", 150); cmdDrawText = B("Draw Text", cmdDrawText_Click); Row();
-            cmdPrint = B("Print...", cmdPrint_Click); cmdDefaultPrinter = B("Print to Default", cmdDefaultPrinter_Click);
-            cmdPrintBySize = B("Print 200x200...", cmdPrintBySize_Click); cmdDefaultPrinterBySize = B("Default 200x200", cmdDefaultPrinterBySize_Click); Row();
-            txtServerName = T("Server", "PrintServer", 100); txtPrinterName = T("Printer", "Printer1", 100);
-            cmdSelectPrinter = B("Print", cmdSelectPrinter_Click); cmdSelectPrinterBySize = B("Print 200x200", cmdSelectPrinterBySize_Click); Row();
-            txtMousePosX = T("Pointer X", "0"); txtMousePosY = T("Y", "0"); txtPixelColor = T("Color", "", 70);
-            txtR = T("R", "", 35); txtG = T("G", "", 35); txtB = T("B", "", 35);
+            txtWidth = AddTextBox("Size", ""); txtHeight = AddTextBox("x", ""); txtCurWidth = AddTextBox("Current size", ""); txtCurHeight = AddTextBox("x", "");
+            txtHResolution = AddTextBox("DPI", ""); txtVResolution = AddTextBox("x", ""); EndRow();
+            cmdZoomIn = AddButton("Zoom In", cmdZoomIn_Click); cmdZoomOut = AddButton("Zoom Out", cmdZoomOut_Click);
+            cmdZoomToFit = AddButton("Zoom to Fit", cmdZoomToFit_Click); cmdZoomByWidth = AddButton("Fit Width", cmdZoomByWidth_Click);
+            cmdZoomByHeight = AddButton("Fit Height", cmdZoomByHeight_Click); cmdFitToWindow = AddButton("Fit to Window", cmdFitToWindow_Click); EndRow();
+            cmdRotate90 = AddButton("Rotate 90", cmdRotate90_Click); cmdRotate180 = AddButton("Rotate 180", cmdRotate180_Click);
+            cmdRotate270 = AddButton("Rotate 270", cmdRotate270_Click); cmdHFlip = AddButton("Flip H", cmdHFlip_Click); cmdVFlip = AddButton("Flip V", cmdVFlip_Click); EndRow();
+            txtAngle = AddTextBox("Angle", "45"); cmdRotateByAngle = AddButton("Rotate by Angle", cmdRotateByAngle_Click);
+            cmdResize = AddButton("Resize to Current Size", cmdResize_Click); EndRow();
+            txtCropLeft = AddTextBox("Crop left", "10"); txtCropTop = AddTextBox("top", "10"); txtCropWidth = AddTextBox("width", "100");
+            txtCropHeight = AddTextBox("height", "100"); cmdCrop = AddButton("Crop", cmdCrop_Click); EndRow();
+            cmdUndo = AddButton("Undo", cmdUndo_Click); cmdUndo.Enabled = false; cmdOriginal = AddButton("Original", cmdOriginal_Click);
+            cmdCopy = AddButton("Copy to Clipboard", cmdCopy_Click); cmdPaste = AddButton("Paste from Clipboard", cmdPaste_Click); EndRow();
+            cboAlign = AddComboBox("Align", 120, cboAlign_SelectedIndexChanged); cboBackStyle = AddComboBox("Back style", 200, cboBackStyle_SelectedIndexChanged); EndRow();
+            chkShowBorder = AddCheckBox("Show border"); chkShowBorder.CheckedChanged += chkShowBorder_CheckedChanged;
+            txtBorderWidth = AddTextBox("Border width", "2"); txtBorderWidth.Validated += txtBorderWidth_Validated; EndRow();
+            cmdBorderColor = AddButton("Border Color...", cmdBorderColor_Click); cmdForeColor = AddButton("Fore Color...", cmdForeColor_Click);
+            cmdBackColor = AddButton("Back Color...", cmdBackColor_Click); EndRow();
+            cboFont = AddComboBox("Font", 180, null); txtFontSize = AddTextBox("Size", "24"); chkBold = AddCheckBox("Bold"); chkItalic = AddCheckBox("Italic");
+            cmdTextColor = AddButton("Text Color...", cmdTextColor_Click); EndRow();
+            cboDrawStyle = AddComboBox("Style", 130, null); txtDrawPosX = AddTextBox("X", "10"); txtDrawPosY = AddTextBox("Y", "10");
+            txtTextAngle = AddTextBox("Text angle", "30"); EndRow();
+            txtDrawText = AddTextBox("Text", "Hello", 150); txtDrawText2 = AddTextBox("Line 2", "World", 150); cmdDrawText = AddButton("Draw Text", cmdDrawText_Click); EndRow();
+            cmdPrint = AddButton("Print...", cmdPrint_Click); cmdDefaultPrinter = AddButton("Print to Default", cmdDefaultPrinter_Click);
+            cmdPrintBySize = AddButton("Print 200x200...", cmdPrintBySize_Click); cmdDefaultPrinterBySize = AddButton("Default 200x200", cmdDefaultPrinterBySize_Click); EndRow();
+            txtServerName = AddTextBox("Server", "PrintServer", 100); txtPrinterName = AddTextBox("Printer", "Printer1", 100);
+            cmdSelectPrinter = AddButton("Print", cmdSelectPrinter_Click); cmdSelectPrinterBySize = AddButton("Print 200x200", cmdSelectPrinterBySize_Click); EndRow();
+            txtMousePosX = AddTextBox("Pointer X", "0"); txtMousePosY = AddTextBox("Y", "0"); txtPixelColor = AddTextBox("Color", "", 70);
+            txtR = AddTextBox("R", "", 35); txtG = AddTextBox("G", "", 35); txtB = AddTextBox("B", "", 35);
         }
 
         T Add<T>(T control) where T : Control
@@ -82,31 +84,31 @@ namespace WindowsApplication1
             return control;
         }
 
-        void L(string text) => Add(new Label { Text = text, AutoSize = true, Margin = new Padding(3, 7, 0, 0) });
-        void Row() => panel.SetFlowBreak(panel.Controls[panel.Controls.Count - 1], true);
+        void AddLabel(string text) => Add(new Label { Text = text, AutoSize = true, Margin = new Padding(3, 7, 0, 0) });
+        void EndRow() => panel.SetFlowBreak(panel.Controls[panel.Controls.Count - 1], true);
 
-        Button B(string text, EventHandler click)
+        Button AddButton(string text, EventHandler click)
         {
             var b = Add(new Button { Text = text, AutoSize = true });
             b.Click += click;
             return b;
         }
 
-        TextBox T(string label, string text, int width = 45)
+        TextBox AddTextBox(string label, string text, int width = 45)
         {
-            L(label);
+            AddLabel(label);
             return Add(new TextBox { Text = text, Width = width });
         }
 
-        ComboBox C(string label, int width, EventHandler changed)
+        ComboBox AddComboBox(string label, int width, EventHandler changed)
         {
-            L(label);
+            AddLabel(label);
             var c = Add(new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Width = width });
             if (changed != null) c.SelectedIndexChanged += changed;
             return c;
         }
 
-        CheckBox K(string text) => Add(new CheckBox { Text = text, AutoSize = true });
-        RadioButton R(string text) => Add(new RadioButton { Text = text, AutoSize = true });
+        CheckBox AddCheckBox(string text) => Add(new CheckBox { Text = text, AutoSize = true });
+        RadioButton AddRadioButton(string text) => Add(new RadioButton { Text = text, AutoSize = true });
     }
 }
