@@ -109,7 +109,7 @@ namespace AxPICTUREVIEWERLib
 
         protected override void OnPaint(PaintEventArgs e)
         {
-            using (var back = backStyle == 0 ? new SolidBrush(BackColor) : (Brush)new HatchBrush((HatchStyle)(backStyle - 1), ForeColor, BackColor))
+            using (var back = backStyle == PICTUREVIEWERLib.BackStyle.Solid ? new SolidBrush(BackColor) : (Brush)new HatchBrush((HatchStyle)(backStyle - 1), ForeColor, BackColor))
                 e.Graphics.FillRectangle(back, ClientRectangle);
             var r = Shown();
             e.Graphics.DrawImage(img, r);
@@ -231,8 +231,10 @@ namespace AxPICTUREVIEWERLib
         // black and white only.
         public void SaveAsTif(string name) => Write(name + ".tiff", s =>
         {
-            int k = (int)TiffCompression, w = img.Width, h = img.Height;
-            bool bw = k == 1 || k == 2 || k == 4;
+            var k = TiffCompression;
+            int w = img.Width, h = img.Height;
+            bool bw = k == PICTUREVIEWERLib.TiffCompression.TiffCompressionCcitt3 || k == PICTUREVIEWERLib.TiffCompression.TiffCompressionCcitt4
+                || k == PICTUREVIEWERLib.TiffCompression.TiffCompressionRle;
             using (var t = Tiff.ClientOpen(name, "w", s, new TiffStream()))
             {
                 t.SetField(TiffTag.IMAGEWIDTH, w);
@@ -240,7 +242,7 @@ namespace AxPICTUREVIEWERLib
                 t.SetField(TiffTag.BITSPERSAMPLE, bw ? 1 : 8);
                 t.SetField(TiffTag.SAMPLESPERPIXEL, bw ? 1 : 3);
                 t.SetField(TiffTag.PHOTOMETRIC, bw ? Photometric.MINISWHITE : Photometric.RGB);
-                t.SetField(TiffTag.COMPRESSION, new[] { Compression.NONE, Compression.CCITTFAX3, Compression.CCITTFAX4, Compression.LZW, Compression.CCITTRLE }[k]);
+                t.SetField(TiffTag.COMPRESSION, new[] { Compression.NONE, Compression.CCITTFAX3, Compression.CCITTFAX4, Compression.LZW, Compression.CCITTRLE }[(int)k]);
                 t.SetField(TiffTag.PLANARCONFIG, PlanarConfig.CONTIG);
                 t.SetField(TiffTag.ROWSPERSTRIP, h);
                 for (int y = 0; y < h; y++)
