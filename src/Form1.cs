@@ -46,9 +46,7 @@ namespace WindowsApplication1
             // "C:\pics\cat_copy.jpg", and with format PNG it becomes "C:\pics\cat.png". A name
             // with no dot after its last folder separator has no extension: "C:\my.pics\cat"
             // becomes "C:\my.pics\cat.png".
-            DotPos = FileName.LastIndexOf(".");
-            if (DotPos <= FileName.LastIndexOfAny(new char[] { '\\', '/' }))
-                DotPos = NameLength;
+            DotPos = ExtensionDot(FileName);
 
             string BodyName = FileName.Substring(0, DotPos);
 
@@ -62,6 +60,17 @@ namespace WindowsApplication1
             {
                 txtOutputFile.Text = BodyName + "." + cboFormat.Text.ToLower();
             }
+        }
+
+        /// <summary>
+        /// The position of the dot that starts the extension: the last dot, when it lies after the
+        /// last folder separator ('\' or '/'). A name without one has no extension, and this gives
+        /// its length.
+        /// </summary>
+        static int ExtensionDot(string name)
+        {
+            int dot = name.LastIndexOf(".");
+            return dot > name.LastIndexOfAny(new char[] { '\\', '/' }) ? dot : name.Length;
         }
 
         private void Form1_Load(object sender, System.EventArgs e)
@@ -323,9 +332,7 @@ namespace WindowsApplication1
             // txtOutputFile holds the full output name built by SetOutFileName. The extension after the
             // last dot is removed, and only the body name is passed to the SaveAs methods. A name
             // with no dot after its last folder separator is passed whole.
-            var LastDot = txtOutputFile.Text.LastIndexOf(".");
-            if (LastDot <= txtOutputFile.Text.LastIndexOfAny(new char[] { '\\', '/' }))
-                LastDot = txtOutputFile.Text.Length;
+            var LastDot = ExtensionDot(txtOutputFile.Text);
             var BodyName = txtOutputFile.Text.Substring(0, LastDot);
 
             string Format = cboFormat.Text;
